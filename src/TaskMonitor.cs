@@ -107,7 +107,7 @@ namespace WindowSwitcher
 
             List<App> outlist = new List<App>();
 
-            if (Settings.AppRegisterMode == AppRegisterMode.Auto)
+            if (Settings.AppRegisterMode == AppRegisterMode.AutoDetect)
             {
                 foreach (App outapp in Apps.Values)
                 {
@@ -354,6 +354,11 @@ namespace WindowSwitcher
             AddApp(path, "");
         }
 
+        public void ClearWhitelist()
+        {
+            Whitelist.Clear();
+        }
+
         public void UnWhitelistApp(string path)
         {
             if (Whitelist.Contains(path)) { Whitelist.Remove(path); }
@@ -434,7 +439,7 @@ namespace WindowSwitcher
         private bool RemoveInvalidApps()
         {
             bool changed = false;
-            if (Settings.AppRegisterMode == AppRegisterMode.Auto)
+            if (Settings.AppRegisterMode == AppRegisterMode.AutoDetect)
             {
                 List<string> removePaths = new List<string>();
                 foreach (App app in m_Apps.Values)

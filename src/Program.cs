@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace WindowSwitcher
+{
+    /// <summary>
+    /// The start: loads the settings, makes one switcher form a screen, starts the hooks, the task
+    /// monitor and the window spy, and runs the primary form's message loop.
+    /// </summary>
+    public static class Program
+    {
+        [STAThread]
+        public static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Settings.Load();
+
+            SwitchingForm primary = null;
+            foreach (Screen screen in Screen.AllScreens)
+            {
+                SwitchingForm form = new SwitchingForm(screen);
+                SwitchingForm.Handles.Add(form.Handle);
+                if (screen.Primary)
+                {
+                    primary = form;
+                }
+            }
+
+            primary.InitializeHooks();
+            TaskMonitor.Instance.Initialise();
+
+            Thread spy = new Thread(WindowSpy.Run);
+            spy.IsBackground = true;
+            spy.Start();
+
+            // Opacity 0 does not hide a window on X11 without a compositor, so each form is sent
+            // off-screen before the loop starts, as a finished fade-out leaves it.
+            foreach (SwitchingForm form in SwitchingForm.Instances)
+            {
+                form.HideMe();
+            }
+            Application.Run(primary);
+        }
+    }
+}
