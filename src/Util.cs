@@ -76,11 +76,15 @@ namespace WindowSwitcher
 
         #endregion
 
-        /// <summary>Every top-level window handle.</summary>
+        /// <summary>The open windows: every top-level window that Alt+Tab lists.</summary>
         public static IntPtr[] GetOpenWindows()
         {
             List<IntPtr> handles = new List<IntPtr>();
-            EnumWindows(delegate(IntPtr h, IntPtr lParam) { handles.Add(h); return true; }, IntPtr.Zero);
+            EnumWindows(delegate(IntPtr h, IntPtr lParam)
+            {
+                if (IsTaskbarWindow(h)) handles.Add(h);
+                return true;
+            }, IntPtr.Zero);
             return handles.ToArray();
         }
 
@@ -110,6 +114,9 @@ namespace WindowSwitcher
                 uint pid;
                 GetWindowThreadProcessId(h, out pid);
                 if (pid == 0) return null;
+                // A managed program's main module is its runtime, so the switcher names itself by
+                // its own executable.
+                if (pid == Process.GetCurrentProcess().Id) return Application.ExecutablePath;
                 return Process.GetProcessById((int)pid).MainModule.FileName;
             }
             catch (Exception)
@@ -162,10 +169,7 @@ namespace WindowSwitcher
         {
             foreach (IntPtr h in GetOpenWindows())
             {
-                if (IsTaskbarWindow(h))
-                {
-                    ShowWindowNative(h, SW_MINIMIZE);
-                }
+                ShowWindowNative(h, SW_MINIMIZE);
             }
         }
 
@@ -173,11 +177,12 @@ namespace WindowSwitcher
         public static Bitmap CaptureWindow(IntPtr h)
         {
             Rectangle bounds = GetWindowBounds(h);
-            if (bounds.Width <= 0 || bounds.Height <= 0 || IsIconic(h) || !IsWindowVisible(h)) return null;
+            Rectangle onScreen = Rectangle.Intersect(bounds, SystemInformation.VirtualScreen);
+            if (onScreen.Width <= 0 || onScreen.Height <= 0 || IsIconic(h) || !IsWindowVisible(h)) return null;
             Bitmap image = new Bitmap(bounds.Width, bounds.Height);
             using (Graphics g = Graphics.FromImage(image))
             {
-                g.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
+                g.CopyFromScreen(onScreen.Location, new Point(onScreen.X - bounds.X, onScreen.Y - bounds.Y), onScreen.Size);
             }
             return image;
         }
