@@ -159,6 +159,16 @@ namespace WindowSwitcher
         }
         #endregion
 
+        protected override bool IsInputKey(Keys keyData)
+        {
+            // Left and Right reach the form's key handling instead of moving focus.
+            if ((keyData & Keys.Left) == Keys.Left || (keyData & Keys.Right) == Keys.Right)
+            {
+                return true;
+            }
+            return base.IsInputKey(keyData);
+        }
+
         #region Clicks
         private void Zone_MouseClick(object sender, MouseEventArgs e)
         {
