@@ -143,11 +143,14 @@ namespace WindowSwitcher
             return Rectangle.FromLTRB(r.Left, r.Top, r.Right, r.Bottom);
         }
 
-        /// <summary>True when the window covers the whole of its screen.</summary>
+        /// <summary>
+        /// True when the window of another program covers the whole of its screen; the switcher's
+        /// own forms do not count.
+        /// </summary>
         public static bool IsFullScreen(IntPtr h)
         {
             Rectangle bounds = GetWindowBounds(h);
-            return !bounds.IsEmpty && bounds.Contains(Screen.FromHandle(h).Bounds);
+            return !SwitchingForm.Handles.Contains(h) && !bounds.IsEmpty && bounds.Contains(Screen.FromHandle(h).Bounds);
         }
 
         /// <summary>Brings the window to the front, restoring it when minimised.</summary>
