@@ -1,0 +1,90 @@
+/*
+ * x11win.h - helpers shared by the X11 stand-ins for user32.dll and GlobalCbtHook.dll.
+ *
+ * A window handle (HWND) is a top-level X window (a child of the root), or its only child
+ * when it has exactly one child: a Mono WinForms form's Handle is that child.
+ */
+#ifndef X11WIN_H
+#define X11WIN_H
+
+#include <stdint.h>
+#include <X11/Xlib.h>
+#include <X11/Xlibint.h>
+
+#define HANDLE_TO_WINDOW(h) ((Window)(uintptr_t)(h))
+#define WINDOW_TO_HANDLE(w) ((void *)(uintptr_t)(w))
+
+static inline Bool drop_x_error(Display *d, XErrorEvent *e, xError *wire)
+{
+    (void)d; (void)e; (void)wire;
+    return False;    /* False: Xlib does not pass the error on to the error handler */
+}
+
+/*
+ * Makes Xlib drop every error on this display (BadWindow for a vanished window and the like)
+ * instead of calling the process-wide error handler, which by default exits and which Mono
+ * replaces with its own. Calls that fail this way just return failure.
+ */
+static inline void ignore_x_errors(Display *d)
+{
+    for (int code = 1; code < 256; code++)
+        XESetWireToError(d, code, drop_x_error);
+}
+
+/* The top-level window containing w (w itself if it is one, the root for the root), or None. */
+static inline Window toplevel_of(Display *d, Window w)
+{
+    Window root, parent, *children;
+    unsigned int n;
+
+    for (;;) {
+        if (!XQueryTree(d, w, &root, &parent, &children, &n))
+            return None;
+        if (children)
+            XFree(children);
+        if (parent == root || parent == None)
+            return w;
+        w = parent;
+    }
+}
+
+/* The handle reported for a top-level window: its only child if it has exactly one. */
+static inline Window reported_handle(Display *d, Window top)
+{
+    Window root, parent, *children;
+    unsigned int n;
+    Window handle = top;
+
+    if (XQueryTree(d, top, &root, &parent, &children, &n)) {
+        if (n == 1)
+            handle = children[0];
+        if (children)
+            XFree(children);
+    }
+    return handle;
+}
+
+/* A registered window message: the same id in every process for the same name. */
+static inline unsigned int register_message(Display *d, const char *name)
+{
+    return 0xC000 + (unsigned int)XInternAtom(d, name, False);
+}
+
+/* Posts a message to h the way Mono's X11 driver receives messages posted from elsewhere. */
+static inline void post_message(Display *d, Window h, unsigned int msg, long wparam, long lparam)
+{
+    XEvent ev = { 0 };
+
+    ev.xclient.type = ClientMessage;
+    ev.xclient.window = h;
+    ev.xclient.message_type = XInternAtom(d, "_SWF_PostMessageAtom", False);
+    ev.xclient.format = 32;
+    ev.xclient.data.l[0] = (long)h;
+    ev.xclient.data.l[1] = msg;
+    ev.xclient.data.l[2] = wparam;
+    ev.xclient.data.l[3] = lparam;
+    XSendEvent(d, h, False, NoEventMask, &ev);
+    XFlush(d);
+}
+
+#endif
