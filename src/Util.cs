@@ -143,14 +143,11 @@ namespace WindowSwitcher
             return Rectangle.FromLTRB(r.Left, r.Top, r.Right, r.Bottom);
         }
 
-        /// <summary>
-        /// True when the window of another program covers the whole of its screen; the switcher's
-        /// own forms do not count.
-        /// </summary>
+        /// <summary>True when the window covers the whole of its screen.</summary>
         public static bool IsFullScreen(IntPtr h)
         {
             Rectangle bounds = GetWindowBounds(h);
-            return !SwitchingForm.Handles.Contains(h) && !bounds.IsEmpty && bounds.Contains(Screen.FromHandle(h).Bounds);
+            return !bounds.IsEmpty && bounds.Contains(Screen.FromHandle(h).Bounds);
         }
 
         /// <summary>Brings the window to the front, restoring it when minimised.</summary>

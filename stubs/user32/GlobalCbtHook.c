@@ -6,7 +6,8 @@
  * messages to the destination window, with the affected window's handle as wParam:
  *   SCARR_HOOK_HSHELL_WINDOWCREATED    a top-level window was mapped
  *   SCARR_HOOK_HSHELL_WINDOWDESTROYED  a top-level window was destroyed (not merely unmapped)
- *   SCARR_HOOK_HSHELL_WINDOWACTIVATED  the input focus moved to another top-level window
+ *   SCARR_HOOK_HSHELL_WINDOWACTIVATED  the input focus moved to another top-level window that
+ *                                      is not a tool window
  * Handles, message ids and the posting mechanism are those of the user32.dll stand-in
  * (x11win.h).
  */
@@ -105,7 +106,8 @@ static void *watch(void *unused)
         top = focused_toplevel(d);
         if (top && top != active) {
             active = top;
-            post_message(d, destination, activated, (long)reported_handle(d, top), 0);
+            if (!is_tool_window(d, top))
+                post_message(d, destination, activated, (long)reported_handle(d, top), 0);
         }
         while (XPending(d)) {
             XNextEvent(d, &ev);

@@ -315,23 +315,8 @@ int GetWindowLong(void *h, int index)
 {
     Display *d = lock_display();
     Window top = toplevel(d, h);
-    XWindowAttributes a;
-    Atom skip_taskbar;
-    unsigned long *states, n;
-    int style = 0;
+    int style = top && index == GWL_EXSTYLE && is_tool_window(d, top) ? WS_EX_TOOLWINDOW : 0;
 
-    if (top && index == GWL_EXSTYLE && XGetWindowAttributes(d, top, &a)) {
-        if (a.override_redirect)
-            style = WS_EX_TOOLWINDOW;
-        skip_taskbar = XInternAtom(d, "_NET_WM_STATE_SKIP_TASKBAR", False);
-        n = get_property32(d, top, "_NET_WM_STATE", XA_ATOM, &states);
-        for (unsigned long i = 0; i < n; i++) {
-            if (states[i] == skip_taskbar)
-                style = WS_EX_TOOLWINDOW;
-        }
-        if (states)
-            XFree(states);
-    }
     unlock_display();
     return style;
 }

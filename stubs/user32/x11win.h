@@ -8,6 +8,7 @@
 #define X11WIN_H
 
 #include <stdint.h>
+#include <X11/Xatom.h>
 #include <X11/Xlib.h>
 #include <X11/Xlibint.h>
 
@@ -62,6 +63,30 @@ static inline Window reported_handle(Display *d, Window top)
             XFree(children);
     }
     return handle;
+}
+
+/*
+ * Whether top is a tool window, which Windows keeps off the taskbar and out of the shell hook's
+ * activations: override-redirect, or in the _NET_WM_STATE_SKIP_TASKBAR state.
+ */
+static inline int is_tool_window(Display *d, Window top)
+{
+    XWindowAttributes a;
+    Atom skip_taskbar = XInternAtom(d, "_NET_WM_STATE_SKIP_TASKBAR", False), actual;
+    int format, tool;
+    unsigned long n = 0, after;
+    unsigned char *data = NULL;
+
+    if (!XGetWindowAttributes(d, top, &a))
+        return 0;
+    tool = a.override_redirect;
+    if (XGetWindowProperty(d, top, XInternAtom(d, "_NET_WM_STATE", False), 0, 64, False, XA_ATOM,
+                           &actual, &format, &n, &after, &data) == Success && data) {
+        for (unsigned long i = 0; i < n; i++)
+            tool |= ((Atom *)data)[i] == skip_taskbar;
+        XFree(data);
+    }
+    return tool;
 }
 
 /* A registered window message: the same id in every process for the same name. */
