@@ -29,6 +29,12 @@ namespace WindowSwitcher
                 }
             }
 
+            // Under Mono a tray icon still showing at exit is removed again by its finalizer after
+            // the display has closed, which hangs the exit; so it is hidden while the loop runs.
+            primary.FormClosing += delegate
+            {
+                if (primary.sysTrayIcon != null) primary.sysTrayIcon.Visible = false;
+            };
             primary.InitializeHooks();
             TaskMonitor.Instance.Initialise();
 
