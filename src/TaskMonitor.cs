@@ -399,7 +399,7 @@ namespace WindowSwitcher
         public void DecrementAllFrequencies()
         {
             // How often do we decrement the frequency value?
-            if (decrementCount == Settings.AppDecrementFrequency)
+            if (decrementCount >= Settings.AppDecrementFrequency)
             {
                 decrementCount = 0;
                 foreach (App a in Apps.Values)

@@ -4,7 +4,7 @@
  *
  * A thread with its own Display watches the root's children and posts three registered
  * messages to the destination window, with the affected window's handle as wParam:
- *   SCARR_HOOK_HSHELL_WINDOWCREATED    a top-level window was mapped
+ *   SCARR_HOOK_HSHELL_WINDOWCREATED    a top-level window was mapped for the first time
  *   SCARR_HOOK_HSHELL_WINDOWDESTROYED  a top-level window was destroyed (not merely unmapped)
  *   SCARR_HOOK_HSHELL_WINDOWACTIVATED  the input focus moved to another top-level window that
  *                                      is not a tool window
@@ -15,6 +15,7 @@
 #include <pthread.h>
 #include <stdatomic.h>
 #include <stdlib.h>
+#include <X11/Xutil.h>
 #include "x11win.h"
 
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;    /* guards starting and stopping */
@@ -27,30 +28,38 @@ static Display *display;
 static Window destination;
 static Window active;    /* top-level window that had the focus last */
 
-/* The handle reported for each top-level window, so that its destruction reports it too. */
-typedef struct { Window top, handle; } Known;
+/*
+ * The handle reported for each top-level window, so that its destruction reports it too, and
+ * whether its creation was reported: a window mapped again after it was minimised is not new.
+ */
+typedef struct { Window top, handle; int created; } Known;
 static Known *known;
 static size_t known_count, known_capacity;
 
-static void remember(Window top, Window handle)
+/* Records top's handle; returns whether its creation was reported before, and marks it so. */
+static int remember(Window top, Window handle, int created)
 {
     for (size_t i = 0; i < known_count; i++) {
         if (known[i].top == top) {
+            int reported = known[i].created;
             known[i].handle = handle;
-            return;
+            known[i].created |= created;
+            return reported;
         }
     }
     if (known_count == known_capacity) {
         size_t capacity = known_capacity ? 2 * known_capacity : 64;
         Known *grown = realloc(known, capacity * sizeof *known);
         if (!grown)
-            return;
+            return 0;
         known = grown;
         known_capacity = capacity;
     }
     known[known_count].top = top;
     known[known_count].handle = handle;
+    known[known_count].created = created;
     known_count++;
+    return 0;
 }
 
 /* Forgets top and returns the handle reported for it, or top itself if it was not known. */
@@ -66,6 +75,25 @@ static Window forget(Window top)
     return top;
 }
 
+/* Whether a window has been shown already: mapped, or minimised (WM_STATE Iconic). */
+static int shown(Display *d, Window w)
+{
+    XWindowAttributes a;
+    Atom wm_state = XInternAtom(d, "WM_STATE", False), actual;
+    int format, iconic = 0;
+    unsigned long n = 0, after;
+    unsigned char *data = NULL;
+
+    if (XGetWindowAttributes(d, w, &a) && a.map_state != IsUnmapped)
+        return 1;
+    if (XGetWindowProperty(d, w, wm_state, 0, 2, False, wm_state, &actual, &format, &n, &after,
+                           &data) == Success && data) {
+        iconic = n > 0 && ((long *)data)[0] == IconicState;
+        XFree(data);
+    }
+    return iconic;
+}
+
 static void remember_existing_windows(Display *d)
 {
     Window root, parent, *children = NULL;
@@ -73,7 +101,7 @@ static void remember_existing_windows(Display *d)
 
     if (XQueryTree(d, DefaultRootWindow(d), &root, &parent, &children, &n)) {
         for (unsigned int i = 0; i < n; i++)
-            remember(children[i], reported_handle(d, children[i]));
+            remember(children[i], reported_handle(d, children[i]), shown(d, children[i]));
     }
     if (children)
         XFree(children);
@@ -113,8 +141,8 @@ static void *watch(void *unused)
             XNextEvent(d, &ev);
             if (ev.type == MapNotify && ev.xmap.event == root) {
                 handle = reported_handle(d, ev.xmap.window);
-                remember(ev.xmap.window, handle);
-                post_message(d, destination, created, (long)handle, 0);
+                if (!remember(ev.xmap.window, handle, 1))
+                    post_message(d, destination, created, (long)handle, 0);
             } else if (ev.type == DestroyNotify && ev.xdestroywindow.event == root) {
                 if (ev.xdestroywindow.window == active)
                     active = None;
