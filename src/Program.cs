@@ -16,6 +16,12 @@ namespace WindowSwitcher
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(Start());
+        }
+
+        /// <summary>Starts everything but the message loop; returns the primary form.</summary>
+        public static SwitchingForm Start()
+        {
             Settings.Load();
 
             SwitchingForm primary = null;
@@ -48,7 +54,7 @@ namespace WindowSwitcher
             {
                 form.HideMe();
             }
-            Application.Run(primary);
+            return primary;
         }
     }
 }

@@ -16,9 +16,9 @@ namespace WindowSwitcher.Tests
     }
 
     /// <summary>
-    /// The program started once as Program.Main starts it, but without its message loop: the
-    /// tests run on the thread that made the forms and pump its messages in WaitFor. One window
-    /// (First) is open before the start.
+    /// The program started once by Program.Start, as Program.Main starts it, without its message
+    /// loop: the tests run on the thread that made the forms and pump its messages in WaitFor. One
+    /// window (First) is open before the start.
     /// </summary>
     public sealed class Desktop : IDisposable
     {
@@ -31,25 +31,7 @@ namespace WindowSwitcher.Tests
         {
             s_Thread = Thread.CurrentThread.ManagedThreadId;
             First = Open(Logo);
-            Settings.Load();
-            foreach (Screen screen in Screen.AllScreens)
-            {
-                SwitchingForm form = new SwitchingForm(screen);
-                SwitchingForm.Handles.Add(form.Handle);
-                if (screen.Primary)
-                {
-                    Form = form;
-                }
-            }
-            Form.InitializeHooks();
-            TaskMonitor.Instance.Initialise();
-            Thread spy = new Thread(WindowSpy.Run);
-            spy.IsBackground = true;
-            spy.Start();
-            foreach (SwitchingForm form in SwitchingForm.Instances)
-            {
-                form.HideMe();
-            }
+            Form = Program.Start();
             // The first activation after the start saves every file: have it now, not mid-test.
             Util.ShowWindow(First.Handle);
             Pump(() => TaskMonitor.Instance.ForegroundWindowHandle == First.Handle, 5000);
