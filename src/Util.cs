@@ -136,7 +136,7 @@ namespace WindowSwitcher
         }
 
         /// <summary>The window's rectangle in screen coordinates.</summary>
-        public static Rectangle GetWindowBounds(IntPtr h)
+        private static Rectangle GetWindowBounds(IntPtr h)
         {
             RECT r;
             if (!GetWindowRect(h, out r)) return Rectangle.Empty;

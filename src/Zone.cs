@@ -93,7 +93,6 @@ namespace WindowSwitcher
                 m_Thumbnails.Remove(thumbnail);
                 this.Controls.Remove(thumbnail);
                 if (m_HoverThumbnail == thumbnail) m_HoverThumbnail = null;
-                m_ThumbnailsChanged = true;
                 ArrangeThumbs(true);
             }
         }
@@ -124,7 +123,7 @@ namespace WindowSwitcher
             }
             int margin = Settings.InnerThumbnailMargin;
             Rectangle area = new Rectangle(margin, Settings.TopThumbnailMargin,
-                Math.Max(base.Width - 2 * margin, 1), Math.Max(base.Height - Settings.TopThumbnailMargin - margin, 1));
+                Math.Max(Width - 2 * margin, 1), Math.Max(Height - Settings.TopThumbnailMargin - margin, 1));
             Settings.GetThumbnailLayoutStrategy().Layout(m_Thumbnails, area);
             Invalidate();
         }

@@ -255,7 +255,7 @@ namespace WindowSwitcher.Tests
         [InlineData(0, 3, "BCDA")]
         public void MoveAppIndices(int from, int to, string expected)
         {
-            string[] paths = { Desktop.Logo, Desktop.Clock, Desktop.Eyes, "/usr/bin/xdotool" };
+            string[] paths = { Desktop.Logo, Desktop.Clock, Desktop.Eyes, "/usr/bin/xcalc" };
             foreach (string path in Monitor.Apps.Keys.Cast<string>().ToList())
             {
                 Monitor.RemoveApp(path);

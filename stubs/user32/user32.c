@@ -479,22 +479,15 @@ int PostMessage(void *h, unsigned int msg, void *wParam, void *lParam)
     Display *d = lock_display();
     Window top = toplevel(d, h);
     Atom wm_delete;
-    XEvent ev = { 0 };
 
     if (top && msg == WM_CLOSE) {
         wm_delete = XInternAtom(d, "WM_DELETE_WINDOW", False);
         if (supports_delete(d, top, wm_delete)) {
-            ev.xclient.type = ClientMessage;
-            ev.xclient.window = top;
-            ev.xclient.message_type = XInternAtom(d, "WM_PROTOCOLS", False);
-            ev.xclient.format = 32;
-            ev.xclient.data.l[0] = (long)wm_delete;
-            ev.xclient.data.l[1] = CurrentTime;
-            XSendEvent(d, top, False, NoEventMask, &ev);
+            send_client_message(d, top, "WM_PROTOCOLS", (long)wm_delete, CurrentTime, 0, 0);
         } else {
             XDestroyWindow(d, top);
+            XFlush(d);
         }
-        XFlush(d);
     } else if (top) {
         post_message(d, HANDLE_TO_WINDOW(h), msg, (long)wParam, (long)lParam);
     }

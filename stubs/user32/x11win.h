@@ -95,21 +95,28 @@ static inline unsigned int register_message(Display *d, const char *name)
     return 0xC000 + (unsigned int)XInternAtom(d, name, False);
 }
 
-/* Posts a message to h the way Mono's X11 driver receives messages posted from elsewhere. */
-static inline void post_message(Display *d, Window h, unsigned int msg, long wparam, long lparam)
+/* Sends w a 32-bit ClientMessage of the given type carrying four values. */
+static inline void send_client_message(Display *d, Window w, const char *type,
+                                       long l0, long l1, long l2, long l3)
 {
     XEvent ev = { 0 };
 
     ev.xclient.type = ClientMessage;
-    ev.xclient.window = h;
-    ev.xclient.message_type = XInternAtom(d, "_SWF_PostMessageAtom", False);
+    ev.xclient.window = w;
+    ev.xclient.message_type = XInternAtom(d, type, False);
     ev.xclient.format = 32;
-    ev.xclient.data.l[0] = (long)h;
-    ev.xclient.data.l[1] = msg;
-    ev.xclient.data.l[2] = wparam;
-    ev.xclient.data.l[3] = lparam;
-    XSendEvent(d, h, False, NoEventMask, &ev);
+    ev.xclient.data.l[0] = l0;
+    ev.xclient.data.l[1] = l1;
+    ev.xclient.data.l[2] = l2;
+    ev.xclient.data.l[3] = l3;
+    XSendEvent(d, w, False, NoEventMask, &ev);
     XFlush(d);
+}
+
+/* Posts a message to h the way Mono's X11 driver receives messages posted from elsewhere. */
+static inline void post_message(Display *d, Window h, unsigned int msg, long wparam, long lparam)
+{
+    send_client_message(d, h, "_SWF_PostMessageAtom", (long)h, msg, wparam, lparam);
 }
 
 #endif
