@@ -223,7 +223,10 @@ namespace WindowSwitcher
 
             public override void ProcessWindowMessage(ref Message m)
             {
-                // Before Start the IDs are 0, and no real message matches them.
+                // Before Start the IDs are 0, which WM_NULL would match, so nothing is handled
+                // until then.
+                if (!_IsActive)
+                    return;
                 if (m.Msg == _MsgID_Shell_WindowActivated)
                 {
                     if (this.WindowActivated != null)

@@ -35,6 +35,15 @@ namespace WindowSwitcher
         private System.Windows.Forms.Timer pulseTimer;
         private Thumbnail m_current;
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                pulseTimer.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         public Thumbnail Current
         {
             get { return m_current; }
@@ -105,16 +114,19 @@ namespace WindowSwitcher
 
         private void RectanglePaint(object sender, PaintEventArgs e)
         {
-            if (Settings.DisplayMode == DisplayMode.Cursor)
+            using (SolidBrush brush = new SolidBrush(Settings.HighlightColor))
             {
-                // Cursor mode uses an inset of 5 instead of 4, which leaves a thinner frame.
-                e.Graphics.FillRectangle(new SolidBrush(Settings.HighlightColor),
-                5, 5, Width - 10, Height - 10);
-            }
-            else
-            {
-                e.Graphics.FillRectangle(new SolidBrush(Settings.HighlightColor),
-                4, 4, Width - 8, Height - 8);
+                if (Settings.DisplayMode == DisplayMode.Cursor)
+                {
+                    // Cursor mode uses an inset of 5 instead of 4, which leaves a thinner frame.
+                    e.Graphics.FillRectangle(brush,
+                    5, 5, Width - 10, Height - 10);
+                }
+                else
+                {
+                    e.Graphics.FillRectangle(brush,
+                    4, 4, Width - 8, Height - 8);
+                }
             }
         }
 
@@ -151,18 +163,21 @@ namespace WindowSwitcher
         {
             // Delta insets the fill: 0 fills the whole control and 5 leaves a 1-pixel frame around
             // the thumbnail area.
-            e.Graphics.FillRectangle(new SolidBrush(Settings.HighlightColor),
+            using (SolidBrush brush = new SolidBrush(Settings.HighlightColor))
+            {
+                e.Graphics.FillRectangle(brush,
                     delta, delta, Width - delta * 2, Height - delta * 2);
+            }
         }
 
-        private bool up = true;
+        // Delta starts at the top of its range, so the first tick counts down.
+        private bool up = false;
 
         protected override bool IsInputKey(Keys keyData)
         {
             // Arrow keys are treated as input so that they reach this control's key handling
-            // instead of moving focus. The bitwise test also matches other keys whose code shares
-            // these bits.
-            if ((keyData & Keys.Left) == Keys.Left || (keyData & Keys.Right) == Keys.Right)
+            // instead of moving focus.
+            if ((keyData & Keys.KeyCode) == Keys.Left || (keyData & Keys.KeyCode) == Keys.Right)
             {
                 return true;
             }

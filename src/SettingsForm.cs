@@ -244,7 +244,7 @@ namespace WindowSwitcher {
             LoadDisplayMode();
 
             //EFFECTS_________________________________________________________
-            comboWindowOpacity.SelectedIndex = 0;
+            comboWindowOpacity.SelectedItem = Settings.FormOpacity.ToString("0.0", CultureInfo.InvariantCulture);
             fadeInCounter.Value = Settings.FadeInDelay;
             fadeOutCounter.Value = Settings.FadeOutDelay;
 
@@ -893,6 +893,9 @@ namespace WindowSwitcher {
                     catch (FormatException) {
                         MessageBox.Show("Invalid frequency entered.");
                     }
+                    catch (OverflowException) {
+                        MessageBox.Show("Invalid frequency entered.");
+                    }
                 }
             }
         }
@@ -1222,6 +1225,8 @@ namespace WindowSwitcher {
                     } catch (ArgumentException) {
                         MessageBox.Show("Invalid frequency entered.");
                     } catch (FormatException) {
+                        MessageBox.Show("Invalid frequency entered.");
+                    } catch (OverflowException) {
                         MessageBox.Show("Invalid frequency entered.");
                     }
                 }

@@ -311,6 +311,7 @@ namespace WindowSwitcher {
 					HookManager.KeyUp -= OnKeyUpEvent;
 					HookManager.MouseDown -= OnMouseDownEvent;
 					HookManager.MouseUp -= OnMouseUpEvent;
+					m_MiddleClickEnabled = false;
 				}
 			}
 		}
@@ -633,7 +634,7 @@ namespace WindowSwitcher {
 		protected override Boolean IsInputKey(Keys keyData) {
 			// Arrow keys are normally used for control navigation. Claiming them here delivers
 			// them to KeyDown.
-			if ((keyData & Keys.Left) == Keys.Left || (keyData & Keys.Right) == Keys.Right) {
+			if ((keyData & Keys.KeyCode) == Keys.Left || (keyData & Keys.KeyCode) == Keys.Right) {
 				return true;
 			} else {
 				return base.IsInputKey(keyData);
@@ -876,8 +877,15 @@ namespace WindowSwitcher {
 				app.FrequencyDecremented -= new FrequencyChangedEventHandler(app_FrequencyChanged);
 
 				Zone zone = m_ZonesByAppPath[app.Path];
+				m_ZonesByAppPath.Remove(app.Path);
 				m_Zones.Remove(zone);
 				this.Controls.Remove(zone);
+				// The highlight is kept out of the zone's disposal.
+				if (m_Highlight.Parent == zone) {
+					m_Highlight.Current = null;
+					zone.Controls.Remove(m_Highlight);
+				}
+				zone.Dispose();
 			}
 		}
 

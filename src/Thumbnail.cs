@@ -39,6 +39,12 @@ namespace WindowSwitcher
 
 		private void m_Window_ImageChanged(Bitmap newImage)
 		{
+			// A new picture is rescaled even when the slot size stays the same.
+			if (m_Image != null)
+			{
+				m_Image.Dispose();
+				m_Image = null;
+			}
 			this.RefreshImage();
 		}
 		
@@ -156,9 +162,10 @@ namespace WindowSwitcher
 				}
 				InterpolationMode mode = InterpolationMode.HighQualityBicubic;
 				if (!Settings.HighQualityThumbnails) { mode = InterpolationMode.High; }
-                // The bitmap is rescaled only when the target size changes.
+                // The bitmap is rescaled only when the target size or the window's picture changes.
                 if (m_Image == null || m_Image.Width != imageSize.Width || m_Image.Height != imageSize.Height)
                 {
+                    if (m_Image != null) { m_Image.Dispose(); }
                     m_Image = Util.ResizeImage(this.Window.Image, imageSize, mode, false);
                 }
 
@@ -187,7 +194,8 @@ namespace WindowSwitcher
                 base.Left = (int)Left + 1 + (int)((Width - m_Image.Width - 2) / 2);
             }
             base.Width = m_Image.Width;
-            base.Height = m_Image.Height;
+            // In groups mode the title line sits above the image, so the control holds both.
+            base.Height = m_Image.Height + (Settings.DisplayMode == DisplayMode.Groups && Settings.DisplayWindowTitles ? GetTextHeight() : 0);
 			// The highlight follows this thumbnail's new bounds when it is the current one.
 			if (this.Zone.Form.Highlight.Current == this)
 			{
@@ -237,7 +245,7 @@ namespace WindowSwitcher
 			if (Settings.DisplayMode == DisplayMode.Groups && Settings.DisplayWindowTitles)
 			{
 				int textHeight = GetTextHeight();
-                TextRenderer.DrawText(g, this.Window.Name, Settings.ThumbnailFont, new Rectangle(0, 0, Image.Width, textHeight), Settings.FontColor, Color.Transparent, TextFormatFlags.EndEllipsis);
+                TextRenderer.DrawText(g, this.Window.Name, Settings.ThumbnailFont, new Rectangle(0, 0, base.Width, textHeight), Settings.FontColor, Color.Transparent, TextFormatFlags.EndEllipsis);
                 if (Image != null)
                 {
                     g.DrawImage(Image, 0, textHeight);
@@ -255,7 +263,7 @@ namespace WindowSwitcher
         protected override bool IsInputKey(Keys keyData)
         {
             // Left and Right reach this control's key handling instead of moving focus.
-            if ((keyData & Keys.Left) == Keys.Left || (keyData & Keys.Right) == Keys.Right)
+            if ((keyData & Keys.KeyCode) == Keys.Left || (keyData & Keys.KeyCode) == Keys.Right)
             {
                 return true;
             }

@@ -161,7 +161,7 @@ namespace WindowSwitcher
         protected override bool IsInputKey(Keys keyData)
         {
             // Left and Right reach the form's key handling instead of moving focus.
-            if ((keyData & Keys.Left) == Keys.Left || (keyData & Keys.Right) == Keys.Right)
+            if ((keyData & Keys.KeyCode) == Keys.Left || (keyData & Keys.KeyCode) == Keys.Right)
             {
                 return true;
             }

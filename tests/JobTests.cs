@@ -49,15 +49,20 @@ namespace WindowSwitcher.Tests
             Assert.NotNull(Desktop.ThumbnailOf(Desktop.First));
         }
 
-        /// <summary>A window opened after the start gains a thumbnail, and loses it when closed.</summary>
+        /// <summary>A window opened after the start gains a thumbnail, and loses it when closed; without empty zones its zone goes and comes back with the app's next window.</summary>
         [Fact]
         public void WindowOpenedAndClosedGainsAndLosesThumbnail()
         {
+            Settings.ShowEmptyZones = false;
             using (TestWindow eyes = Desktop.Open(Desktop.Eyes))
             {
                 Desktop.WaitFor(() => Desktop.ThumbnailOf(eyes) != null, "thumbnail of a new window");
                 eyes.Process.Kill();
-                Desktop.WaitFor(() => Desktop.ThumbnailOf(eyes) == null, "thumbnail of a closed window gone");
+                Desktop.WaitFor(() => Desktop.ThumbnailOf(eyes) == null && Desktop.ZoneOf(Desktop.Eyes) == null, "thumbnail and zone of a closed window gone");
+            }
+            using (TestWindow eyes = Desktop.Open(Desktop.Eyes))
+            {
+                Desktop.WaitFor(() => Desktop.ThumbnailOf(eyes) != null, "thumbnail in the app's new zone");
             }
         }
 
@@ -150,6 +155,7 @@ namespace WindowSwitcher.Tests
         [Fact]
         public void SettingsDialogLoadsAndSavesSettings()
         {
+            Settings.FormOpacity = 0.5;
             Settings.ZoneArrangement = ZoneArrangement.Squarified;
             Settings.AppDecrement = 3;
             Settings.ZoneDisappearanceRate = 0;
@@ -158,6 +164,7 @@ namespace WindowSwitcher.Tests
                 Assert.True(dialog.Get<RadioButton>("rbSquarified").Checked);
                 Assert.Equal(3, dialog.Get<NumericUpDown>("appDecrementCounter").Value);
                 Assert.True(dialog.Get<RadioButton>("rbDisappearNever").Checked);
+                Assert.Equal("0.5", dialog.Get<ComboBox>("comboWindowOpacity").SelectedItem);
 
                 dialog.Get<RadioButton>("rbGridView").Checked = true;
                 dialog.Get<NumericUpDown>("appDecrementCounter").Value = 4;
@@ -170,6 +177,7 @@ namespace WindowSwitcher.Tests
             Assert.Equal(ZoneArrangement.Grid, Settings.ZoneArrangement);
             Assert.Equal(4, Settings.AppDecrement);
             Assert.Equal(9, Settings.ZoneDisappearanceRate);
+            Assert.Equal(0.5, Settings.FormOpacity);
         }
 
         /// <summary>App list: rename, and set frequency clamped to AppFreqInit..AppFreqMax.</summary>

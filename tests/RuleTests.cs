@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -287,6 +288,62 @@ namespace WindowSwitcher.Tests
             Assert.Equal("b", list.GetPrevious("x"));
             list.Remove("b");
             Assert.Equal("c", list.GetNext("a"));
+        }
+
+        /// <summary>Thumbnail: a new picture of its window is shown even at the same size; in groups mode the control holds the title line above the image, and paints before it has an image.</summary>
+        [Fact]
+        public void ThumbnailFollowsWindowPictureAndTitleLine()
+        {
+            Thumbnail thumb = Desktop.ThumbnailOf(Desktop.First);
+            Window window = thumb.Window;
+            using (TestWindow eyes = Desktop.Open(Desktop.Eyes))
+            {
+                Desktop.WaitFor(() => Desktop.ThumbnailOf(eyes) != null, "thumbnail");
+                Desktop.Focus(Desktop.First);
+                window.CaptureImage();
+                Bitmap before = window.Image;
+                thumb.Width = before.Width + 2;
+                thumb.Height = before.Height + 2;
+                thumb.RefreshImage();
+                Desktop.Focus(eyes);
+                Desktop.Pump(() => false, 300);
+                window.CaptureImage();
+                Assert.False(SamePixels(before, window.Image), "the window's picture changed");
+                using (Bitmap expected = Util.ResizeImage(window.Image, before.Size, InterpolationMode.HighQualityBicubic, false))
+                {
+                    Assert.True(SamePixels(expected, thumb.Image), "the thumbnail shows the new picture");
+                }
+
+                Settings.DisplayMode = DisplayMode.Groups;
+                thumb.RefreshImage();
+                Assert.Equal(thumb.Image.Height + thumb.GetTextHeight(), thumb.BaseRectangle.Height);
+                using (Thumbnail fresh = new Thumbnail(Desktop.ThumbnailOf(eyes).Window, thumb.Zone))
+                using (Bitmap canvas = new Bitmap(10, 10))
+                using (Graphics g = Graphics.FromImage(canvas))
+                {
+                    typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(fresh, new object[] { new PaintEventArgs(g, new Rectangle(0, 0, 10, 10)) });
+                }
+            }
+        }
+
+        private static bool SamePixels(Bitmap a, Bitmap b)
+        {
+            if (a.Size != b.Size)
+            {
+                return false;
+            }
+            for (int x = 0; x < a.Width; x++)
+            {
+                for (int y = 0; y < a.Height; y++)
+                {
+                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
         }
 
         /// <summary>ResizeImage keeps the aspect ratio inside the box unless told to stretch.</summary>
