@@ -1040,7 +1040,7 @@ namespace WindowSwitcher
 		/// <returns>The black list as a HashSet</returns>
 		public static HashSet<String> GetBlacklist()
 		{
-			HashSet<String> included = new HashSet<String>();
+			HashSet<String> excluded = new HashSet<String>();
 			StreamReader excludeFile;
 			String line;
 			lock (excludeFileLock)
@@ -1049,12 +1049,12 @@ namespace WindowSwitcher
 				line = excludeFile.ReadLine();
 				while (line != null && line != "")
 				{
-					included.Add(line);
+					excluded.Add(line);
 					line = excludeFile.ReadLine();
 				}
 				excludeFile.Close();
 			}
-			return included;
+			return excluded;
 		}
 
 		/// <summary>

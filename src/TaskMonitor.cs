@@ -55,7 +55,7 @@ namespace WindowSwitcher
         /// Zero means no foreground window recorded yet; OnWindowActivate treats the previous value
         /// as the window losing focus.
         /// </summary>
-        public IntPtr ForegroundWindowHandle = (IntPtr)0;
+        public IntPtr ForegroundWindowHandle = IntPtr.Zero;
 
         public void SaveData()
         {
@@ -75,16 +75,16 @@ namespace WindowSwitcher
             m_Blacklist = Settings.GetBlacklist();
             m_Whitelist = Settings.GetWhitelist();
 
-            List<App> lists = Settings.GetApps();
+            List<App> savedApps = Settings.GetApps();
             m_Apps = new OrderedDictionary();
             appsByWindowHandle = new Dictionary<IntPtr, App>();
             windowsByHandle = new Dictionary<IntPtr, Window>();
             // Saved apps whose path has since been blacklisted are dropped on load.
-            foreach (App list in lists)
+            foreach (App app in savedApps)
             {
-                if (!Blacklist.Contains(list.Path))
+                if (!Blacklist.Contains(app.Path))
                 {
-                    m_Apps.Add(list.Path, list);
+                    m_Apps.Add(app.Path, app);
                 }
             }
         }
@@ -471,11 +471,11 @@ namespace WindowSwitcher
         public bool RemoveInvalidItems()
         {
             m_Resetting = true;
-            bool hAppsChanged = RemoveInvalidApps();
-            bool hWindowsChanged = RemoveInvalidWindows();
+            bool appsChanged = RemoveInvalidApps();
+            bool windowsChanged = RemoveInvalidWindows();
             m_Resetting = false;
-            if (hAppsChanged) return true;
-            return hWindowsChanged;
+            if (appsChanged) return true;
+            return windowsChanged;
         }
     }
 }
