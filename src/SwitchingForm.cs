@@ -22,7 +22,7 @@ namespace WindowSwitcher {
 
 		private static bool m_MiddleClickEnabled = false;
 
-		private static bool m_Constructor = false;
+		private static bool m_Constructing = false;
 		public bool PrimaryForm { get; private set; }
 
 		private bool m_Crashed = false;
@@ -58,7 +58,7 @@ namespace WindowSwitcher {
 		private ToolStripMenuItem miViewLog;
 		private double time;
 
-		internal UploadNotificationDelegate unDelegate;
+		internal UploadNotificationDelegate uploadNotificationDelegate;
 
 		/// <summary>
 		/// Disposes this form.
@@ -89,7 +89,7 @@ namespace WindowSwitcher {
 			try {
 				// Constructing reports true for the whole constructor and is reset in finally,
 				// even when the constructor fails.
-				m_Constructor = true;
+				m_Constructing = true;
 				Log.LogStartupEvent("Initialising Switching Form");
 				InitializeComponent();
 
@@ -108,7 +108,7 @@ namespace WindowSwitcher {
 
 				PrimaryForm = m_Screen.Primary;
 
-				unDelegate = new UploadNotificationDelegate(UploadNotification);
+				uploadNotificationDelegate = new UploadNotificationDelegate(UploadNotification);
 
 				m_Highlight = new Highlight();
 
@@ -143,7 +143,7 @@ namespace WindowSwitcher {
 				// and closing skips saving task data.
 				m_Crashed = true;
 			} finally {
-				m_Constructor = false;
+				m_Constructing = false;
 			}
 		}
 
@@ -225,7 +225,7 @@ namespace WindowSwitcher {
 		} 
 
 		public static Boolean Constructing {
-			get { return m_Constructor; }
+			get { return m_Constructing; }
 		}
 
 		public static void SetMinimiseAll() {
@@ -622,7 +622,7 @@ namespace WindowSwitcher {
 				StepBack();
 			} else if(e.KeyCode == Keys.Right) {
 				StepForward();
-			}else if(e.KeyCode == Keys.Return ||  e.KeyCode == Keys.Return || e.KeyCode == Keys.Space) {
+			}else if(e.KeyCode == Keys.Return || e.KeyCode == Keys.Space) {
 				if (m_Highlight.Current != null) {
 					m_Highlight.Current.OnClick("enter", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 				}
